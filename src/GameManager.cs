@@ -60,10 +60,10 @@ public class GameManager : MonoBehaviour
 		hudMenu = GameObject.FindGameObjectWithTag ("HudMenu").gameObject;
 
 		// The listener volume is global and survives scene loads, so it is reset first and then
-		// muted only when SoundStatus is 1.
+		// muted only when MusicStatus is 1.
 		AudioListener.volume = 1f;
 
-		if (PlayerPrefs.GetInt ("SoundStatus", 0) == 1) {
+		if (PlayerPrefs.GetInt ("MusicStatus", 0) == 1) {
 			AudioListener.volume = 0f;
 		}
 
@@ -243,7 +243,7 @@ public class GameManager : MonoBehaviour
 			Instantiate (Resources.Load ("Menu/Instruction"));
 
 			// Freezes gameplay under the instructions. The time scale stays 0, even across scene
-			// loads, until another script restores it.
+			// loads, until InstructionListener restores it.
 			Time.timeScale = 0f;
 		}
 	}

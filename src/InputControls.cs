@@ -25,6 +25,8 @@ public class InputControls : MonoBehaviour
         brakeLightStatus = false;
 
         target = GameObject.FindGameObjectWithTag("Player").GetComponent<Rigidbody>();
+        leftBrakeLight = target.GetComponentsInChildren<Light>()[0];
+        rightBrakeLight = target.GetComponentsInChildren<Light>()[1];
 
 
 
@@ -127,7 +129,7 @@ public class InputControls : MonoBehaviour
 
 
     /// <summary>
-    /// Expects both brake lights to be assigned; they are not set anywhere in this class.
+    /// Expects both brake lights to be assigned; Start takes them from the player car.
     /// </summary>
     void CheckForBrakeLight()
     {
@@ -153,7 +155,7 @@ public class InputControls : MonoBehaviour
         {
             gameObject.GetComponentInChildren<UISprite>().spriteName = "gearF";
             gameObject.GetComponent<UIImageButton>().normalSprite = "gearF";
-            gameObject.GetComponent<UIImageButton>().hoverSprite = "gearf";
+            gameObject.GetComponent<UIImageButton>().hoverSprite = "gearF";
             gameObject.GetComponent<UIImageButton>().pressedSprite = "gearF";
         }
         else

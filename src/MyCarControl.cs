@@ -95,6 +95,7 @@ public class MyCarControl : MonoBehaviour
 		if (collision.gameObject.tag == "Hurdles" && !Constants.isGameOver)
 		{
 			Collision.Play();
+			Constants.gameOverReason = 1;
 			GameObject.FindGameObjectWithTag("GameManager").gameObject.SendMessage("HideEveryThing");
 			Invoke("GameOver",0.5f);
 		}

@@ -1,0 +1,2 @@
+// Stand-in for the Chartboost ads SDK: the menus import its namespace and call nothing in it.
+namespace Chartboost { }
