@@ -99,11 +99,12 @@ public static class Host
         car.transform.eulerAngles = new Vector3(0, 180, 0);
         car.AddComponent<MenuCarMove>();
         MenuManager manager = car.AddComponent<MenuManager>();
-        Transform[] roads = Enumerable.Range(1, 5).Select(i => Child(null, "Road0" + i)).ToArray();
-        foreach (Transform road in roads)
+        var roads = new Transform[5];
+        for (int i = 0; i < roads.Length; i++)
         {
-            road.position = new Vector3(0, 0, -3024 * Array.IndexOf(roads, road));
-            Child(road, "Trigger").gameObject.AddComponent<Collider>();
+            roads[i] = Child(null, "Road0" + (i + 1));
+            roads[i].position = new Vector3(0, 0, -3024 * i);
+            Child(roads[i], "Trigger").gameObject.AddComponent<Collider>();
         }
         manager.road01 = roads[0];
         manager.road02 = roads[1];

@@ -16,7 +16,7 @@ public class AdsManager : MonoBehaviour
         public Sprite quitAdsSprite;
     }
 
-    public const string interstitialAdUnitId = "interstitial";
+    const string interstitialAdUnitId = "interstitial";
 
     public PromotedGame[] promotedGames;
 
