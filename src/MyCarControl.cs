@@ -90,10 +90,11 @@ public class MyCarControl : MonoBehaviour
 	void OnCollisionEnter(Collision collision)
 	{
 
-		// The isGameOver check stops repeated hits from replaying the sound; it only becomes true
-		// after the 0.5 s delay.
+		// The isGameOver check stops repeated hits from replaying the sound; it becomes true on the
+		// first hit, so GameOver is scheduled once.
 		if (collision.gameObject.tag == "Hurdles" && !Constants.isGameOver)
 		{
+			Constants.isGameOver = true;
 			Collision.Play();
 			Constants.gameOverReason = 1;
 			GameObject.FindGameObjectWithTag("GameManager").gameObject.SendMessage("HideEveryThing");
@@ -138,6 +139,10 @@ public class MyCarControl : MonoBehaviour
 				transform.localEulerAngles = new Vector3 (transform.eulerAngles.x, transform.eulerAngles.y, 0);
 			}
         }
+		else
+		{
+			respawnCounter =0;
+		}
 	}
 
 	

@@ -262,6 +262,7 @@ public class GameTests
     {
         PlayLevel(1);
         Assert.Contains("Sound played: CrashSound", Output(() => Do("hit Player Hurdles")));
+        Assert.DoesNotContain("CrashSound", Output(() => Do("hit Player Hurdles")));
         Assert.Null(Find("HudMenu"));
         Do("wait 0.6");
         Assert.True(Constants.isGameOver && Find("Player").GetComponent<Rigidbody>().isKinematic);
