@@ -17,7 +17,7 @@ public class Constants
 
     public static int GamePlayTime;
     public static float startingFuel;
-    public static bool fuelWarnign;
+    public static bool fuelWarning;
     public static int BulletsLeft;
 
     public static int TotalCheckPoints;

@@ -43,7 +43,7 @@ public class GameManager : MonoBehaviour
 		Constants.GamePlayTime = 30;
 		Constants.startingFuel = 50f;
 
-		Constants.fuelWarnign = false;
+		Constants.fuelWarning = false;
 
         Constants.BulletsLeft = 3;
 
