@@ -48,7 +48,7 @@ public class GameManager : MonoBehaviour
         Constants.BulletsLeft = 3;
 
 		// Must run after the car is spawned in Awake, since it finds the car by its Player tag.
-		SetTractorPosition ();
+		SetCarPosition ();
 
 		// Counts only active objects tagged Checkpoint, which come from the level spawned in
 		// Awake.
@@ -100,7 +100,7 @@ public class GameManager : MonoBehaviour
 		/// Each start point is tied to its level prefab's layout. Levels outside 1 to 20, including
 		/// the default 0, leave the car where its prefab placed it.
 		/// </summary>
-		void SetTractorPosition ()
+		void SetCarPosition ()
 		{
 			switch (PlayerPrefs.GetInt ("CurrentLevel")) {
 			case 1:
