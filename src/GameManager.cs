@@ -83,7 +83,7 @@ public class GameManager : MonoBehaviour
 	void InitializeCar ()
 	{
 		//initialize car
-		GameObject playerCar = Instantiate (Resources.Load ("Cars/Car0" + (PlayerPrefs.GetInt ("CurrentCar", 0) + Random.Range (1, 5)))) as GameObject;
+		Instantiate (Resources.Load ("Cars/Car0" + (PlayerPrefs.GetInt ("CurrentCar", 0) + Random.Range (1, 5))));
 	}
 
 	/// <summary>
@@ -93,7 +93,7 @@ public class GameManager : MonoBehaviour
 	void InitializeLevel ()
 	{
 		//initialize level
-		GameObject playerLevel = Instantiate (Resources.Load ("Levels/Level0" + PlayerPrefs.GetInt ("CurrentLevel", 0))) as GameObject;
+		Instantiate (Resources.Load ("Levels/Level0" + PlayerPrefs.GetInt ("CurrentLevel", 0)));
 	}
 
 		/// <summary>

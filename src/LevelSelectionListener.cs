@@ -16,7 +16,7 @@ public class LevelSelectionListener : MonoBehaviour
       
         // Level numbers start at 1, so a stored 0 means nothing has been saved yet and level 1 is
         // written as the default.
-        Constants.selectedLevel = PlayerPrefs.GetInt("CurrentLevel", 0); ;
+        Constants.selectedLevel = PlayerPrefs.GetInt("CurrentLevel", 0);
         if (Constants.selectedLevel == 0)
         {
             Constants.selectedLevel = 1;

@@ -74,7 +74,7 @@ public class MyCrossPromotion : MonoBehaviour
         {
             case "MenuAds":
                 {
-                    Application.OpenURL(Constants.CrossPromotionGameUrl.ToString());
+                    Application.OpenURL(Constants.CrossPromotionGameUrl);
                     Analytics.Flurry.Instance.LogEvent("MenuIconClicked");
                     
                     // After a click, the AdsManager is asked to load the next cross-promotion ad.
@@ -82,7 +82,7 @@ public class MyCrossPromotion : MonoBehaviour
                 } break;
             case "SubMenuBanner":
                 {
-                    Application.OpenURL(Constants.CrossPromotionGameUrl.ToString());
+                    Application.OpenURL(Constants.CrossPromotionGameUrl);
 
                     Analytics.Flurry.Instance.LogEvent("SubmenuIconClicked");
 
@@ -92,7 +92,7 @@ public class MyCrossPromotion : MonoBehaviour
                 break;
             case "QuitMenuAd":
                 {
-                    Application.OpenURL(Constants.CrossPromotionGameUrl.ToString());
+                    Application.OpenURL(Constants.CrossPromotionGameUrl);
 
                     Analytics.Flurry.Instance.LogEvent("QuickAdClicked");
 
